@@ -1,0 +1,6 @@
+namespace EmbeddedWebserver.Core.Handlers.Interfaces;
+
+public interface IHandler
+{
+    void ProcessRequest(HttpContext pContext);
+}
