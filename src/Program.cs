@@ -52,7 +52,7 @@ namespace EmbeddedWebserver.Test
         /// one generator; separate time-seeded instances created close together can repeat the same
         /// sequence.
         /// </summary>
-        private static System.Random _generator = new System.Random();
+        private static System.Random _generator = System.Random.Shared;
 
         public RandomHandler()
             : base(HttpMethods.Get)
