@@ -1,7 +1,6 @@
 using EmbeddedWebserver.Core;
 using EmbeddedWebserver.Core.Configuration;
 using EmbeddedWebserver.Core.Handlers.Abstract;
-using EmbeddedWebserver.Core.Handlers.Interfaces;
 using System.Threading;
 
 namespace EmbeddedWebserver.Test
@@ -23,7 +22,7 @@ namespace EmbeddedWebserver.Test
             {
                 server.RegisterHandler("hello", typeof(TestHandler));
                 server.RegisterHandler("random", typeof(RandomHandler));
-                server.RegisterThreadSafeHandler("rnd", (IHandler)new RandomHandler());
+                server.RegisterThreadSafeHandler("rnd", new RandomHandler());
                 server.StartListening();
                 // Blocks forever so Main never leaves the using block; leaving it would dispose
                 // the server.
@@ -61,9 +60,8 @@ namespace EmbeddedWebserver.Test
 
         protected override void ProcessRequestWorker(HttpContext pContext)
         {
-            var rnd = _generator.Next();
             // Next() is never negative, so a draw of 42 yields { "value": 42}.
-            pContext.Response.ResponseBody = "{ \"value\": " + rnd + "}";
+            pContext.Response.ResponseBody = "{ \"value\": " + _generator.Next() + "}";
             pContext.Response.ContentType = "application/json";
         }
     }
